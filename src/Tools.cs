@@ -42,8 +42,9 @@ namespace SansaImageConverter
         {
             Bitmap img = (Bitmap)Image.FromFile(fileName);
             // The output is always 176x220 pixels in 16-bit RGB565, whatever the size of the
-            // source.
-            Bitmap photo = new Bitmap(176, 220, System.Drawing.Imaging.PixelFormat.Format16bppRgb565);
+            // source. It is drawn on a canvas of the default format, since libgdiplus draws on no
+            // 16-bit format, and copied to RGB565 at the end (libgdiplus keeps 32 bits there).
+            Bitmap canvas = new Bitmap(176, 220);
 
             // Only images wider than tall are turned 90 degrees clockwise. Square ones are left as
             // they are.
@@ -77,13 +78,16 @@ namespace SansaImageConverter
                 pos = new Point(((176 - sz.Width) / 2), ((220 - sz.Height) / 2));
             }
 
-            Graphics g = Graphics.FromImage(photo);
+            Graphics g = Graphics.FromImage(canvas);
             g.InterpolationMode = quality;
             // The black fill shows as the bars around a letterboxed picture.
             g.FillRectangle(Brushes.Black, new Rectangle(0, 0, 176, 220));
             g.DrawImage(img, new Rectangle(pos, sz));
             g.Dispose();
             img.Dispose();
+
+            Bitmap photo = canvas.Clone(new Rectangle(0, 0, 176, 220), System.Drawing.Imaging.PixelFormat.Format16bppRgb565);
+            canvas.Dispose();
 
             return photo;
         }
