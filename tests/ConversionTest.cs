@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
@@ -74,7 +75,8 @@ namespace SansaImageConverter.Tests
                 string big = Directory.CreateDirectory(Path.Combine(root, "Big")).FullName;
                 for (int i = 0; i < 5; i++)
                     new Bitmap(1600, 1200).Save(Path.Combine(big, i + ".png"), ImageFormat.Png);
-                Program.Settings = new XmlSettings { ExportPath = Path.Combine(root, "Export"), Sizing = 2 };
+                // High quality scaling keeps the pictures in work until the question is answered.
+                Program.Settings = new XmlSettings { ExportPath = Path.Combine(root, "Export"), Sizing = 2, Quality = InterpolationMode.HighQualityBicubic };
                 ProgressForm form = new ProgressForm();
                 form.DirectoriesToConvert.Add(big);
                 Button button = form.Controls.OfType<Button>().Single();
