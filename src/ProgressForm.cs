@@ -87,9 +87,10 @@ namespace SansaImageConverter
                     // The value is a 1-based file index, not a percentage.
                     bwConverter.ReportProgress(i + 1, photoFileName);
 
-                    Bitmap bitmap = Tools.ConvertImage(file, settings.RotateImages, settings.Sizing, settings.Quality);
-                    bitmap.Save(exportFileName, System.Drawing.Imaging.ImageFormat.Bmp);
-                    bitmap.Dispose();
+                    using (Bitmap bitmap = Tools.ConvertImage(file, settings.RotateImages, settings.Sizing, settings.Quality))
+                    {
+                        bitmap.Save(exportFileName, System.Drawing.Imaging.ImageFormat.Bmp);
+                    }
                 }
             }
         }
@@ -108,8 +109,12 @@ namespace SansaImageConverter
 
         private void bwConverter_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            lblStatus.Text = "Conversion Done.";
+            lblStatus.Text = e.Error == null ? "Conversion Done." : "Conversion failed: " + e.Error.Message;
             btnCancel.Text = "Close";
+
+            // A picture that fails stops the run, and the dialog stays open to show why.
+            if (e.Error != null)
+                return;
 
             // Beep at the end.
             Tools.Beep();

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Linq;
 using System.Runtime.InteropServices;
 
 namespace SansaImageConverter
@@ -40,7 +41,9 @@ namespace SansaImageConverter
         /// <returns>New Sansa Forma compatible bitmap is provided.</returns>
         public static Bitmap ConvertImage(String fileName, bool rotate, int sizing, InterpolationMode quality)
         {
-            Bitmap img = (Bitmap)Image.FromFile(fileName);
+            // A metafile (EMF, WMF) loads as no bitmap, so it is drawn onto one.
+            Image source = Image.FromFile(fileName);
+            Bitmap img = source as Bitmap ?? new Bitmap(source);
             // The output is always 176x220 pixels in 16-bit RGB565, whatever the size of the
             // source. It is drawn on a canvas of the default format, since libgdiplus draws on no
             // 16-bit format, and copied to RGB565 at the end (libgdiplus keeps 32 bits there).
@@ -85,6 +88,7 @@ namespace SansaImageConverter
             g.DrawImage(img, new Rectangle(pos, sz));
             g.Dispose();
             img.Dispose();
+            source.Dispose();
 
             Bitmap photo = canvas.Clone(new Rectangle(0, 0, 176, 220), System.Drawing.Imaging.PixelFormat.Format16bppRgb565);
             canvas.Dispose();
@@ -101,7 +105,8 @@ namespace SansaImageConverter
         {
             DirectoryInfo di = new DirectoryInfo(path);
             var list = new List<String>();
-            // Files come back grouped by pattern in this order, not sorted by name.
+            // Files come back grouped by pattern in this order, not sorted by name. On Windows a
+            // three-letter pattern such as "*.tif" also matches ".tiff", so repeats are dropped.
             list.AddRange(Directory.GetFiles(path, "*.jpg"));
             list.AddRange(Directory.GetFiles(path, "*.jpeg"));
             list.AddRange(Directory.GetFiles(path, "*.bmp"));
@@ -112,7 +117,7 @@ namespace SansaImageConverter
             list.AddRange(Directory.GetFiles(path, "*.emf"));
             list.AddRange(Directory.GetFiles(path, "*.wmf"));
             list.AddRange(Directory.GetFiles(path, "*.ico"));
-            return list.ToArray();
+            return list.Distinct().ToArray();
         }
     }
 }

@@ -37,6 +37,9 @@ namespace SansaImageConverter.Tests
                 new Bitmap(640, 480).Save(Path.Combine(beach, "one.jpg"), ImageFormat.Jpeg);
                 new Bitmap(480, 640).Save(Path.Combine(beach, "two.png"), ImageFormat.Png);
                 new Bitmap(100, 100).Save(Path.Combine(snow, "three.bmp"), ImageFormat.Bmp);
+                // An empty 100x50 WMF: a placeable header, a header and the end record.
+                File.WriteAllBytes(Path.Combine(snow, "four.wmf"), new byte[] { 0xD7, 0xCD, 0xC6, 0x9A, 0, 0, 0, 0, 0, 0, 0x64, 0, 0x32, 0, 0x60, 0,
+                    0, 0, 0, 0, 0x27, 0x57, 1, 0, 9, 0, 0, 3, 0x0C, 0, 0, 0, 0, 0, 3, 0, 0, 0, 0, 0, 3, 0, 0, 0, 0, 0 });
                 File.WriteAllText(Path.Combine(snow, "notes.txt"), "not a picture");
                 string settingsFile = Path.Combine(root, "Settings.xml");
                 File.WriteAllText(settingsFile, "<XmlSettings><CopyToPlayer>" + copyToPlayer.ToString().ToLower()
@@ -54,7 +57,7 @@ namespace SansaImageConverter.Tests
                 string written = Path.Combine(root, copyToPlayer ? "Player/PHOTO" : "Export");
                 Assert.False(Directory.Exists(Path.Combine(root, copyToPlayer ? "Export" : "Player")));
                 Assert.Equal(new[] { "one.bmp", "two.bmp" }, Directory.GetFiles(Path.Combine(written, "Beach")).Select(Path.GetFileName).OrderBy(n => n));
-                Assert.Equal(new[] { "three.bmp" }, Directory.GetFiles(Path.Combine(written, "Snow")).Select(Path.GetFileName));
+                Assert.Equal(new[] { "four.bmp", "three.bmp" }, Directory.GetFiles(Path.Combine(written, "Snow")).Select(Path.GetFileName).OrderBy(n => n));
                 foreach (string file in Directory.GetFiles(written, "*.bmp", SearchOption.AllDirectories))
                 {
                     using (Image bmp = Image.FromFile(file))
@@ -109,6 +112,35 @@ namespace SansaImageConverter.Tests
                 else
                     Assert.True(written < 5);
             }
+        }
+
+        [Fact]
+        public void AFailedPictureStopsTheRunAndStaysShownInsteadOfDone()
+        {
+            string root = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            string broken = Directory.CreateDirectory(Path.Combine(root, "Broken")).FullName;
+            File.WriteAllText(Path.Combine(broken, "broken.jpg"), "not a picture");
+            Program.Settings = new XmlSettings { ExportPath = Path.Combine(root, "Export"), Sizing = 2 };
+            ProgressForm form = new ProgressForm();
+            form.DirectoriesToConvert.Add(broken);
+            Button button = form.Controls.OfType<Button>().Single();
+            Label status = form.Controls.OfType<Label>().Single();
+
+            // Reads the status once the run is over, then closes the dialog.
+            string shown = null;
+            Timer poll = new Timer { Interval = 50 };
+            poll.Tick += (sender, e) =>
+            {
+                if (button.Text != "Close")
+                    return;
+                poll.Stop();
+                shown = status.Text;
+                form.Close();
+            };
+            poll.Start();
+            RunDialog(form);
+
+            Assert.StartsWith("Conversion failed: ", shown);
         }
     }
 }
