@@ -72,14 +72,14 @@ namespace SansaImageConverter
 
                 if (!Directory.Exists(exportFileDir)) Directory.CreateDirectory(exportFileDir);
 
-                string[] GetFileList = Tools.GetImageList(path);
+                string[] fileList = Tools.GetImageList(path);
 
                 // The count is per folder, so the progress bar starts again for every folder.
-                CurrentCount = GetFileList.Length;
+                CurrentCount = fileList.Length;
 
-                for (int i = 0; i < GetFileList.Length; i++)
+                for (int i = 0; i < fileList.Length; i++)
                 {
-                    string file = GetFileList[i];
+                    string file = fileList[i];
                     string photoFileName = Path.GetFileName(file);
                     string exportFileName = Path.Combine(exportFileDir, Path.GetFileNameWithoutExtension(photoFileName) + ".bmp");
 
