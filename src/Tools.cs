@@ -103,7 +103,6 @@ namespace SansaImageConverter
         /// <returns>Array of image filenames with full path.</returns>
         public static String[] GetImageList(String path)
         {
-            DirectoryInfo di = new DirectoryInfo(path);
             var list = new List<String>();
             // Files come back grouped by pattern in this order, not sorted by name. On Windows a
             // three-letter pattern such as "*.tif" also matches ".tiff", so repeats are dropped.
