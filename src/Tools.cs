@@ -70,12 +70,12 @@ namespace SansaImageConverter
                 // 0.8 equals 176/220, the target aspect. At or above it the width fills 176, for
                 // example 640x480 gives 176x132. Below it the height fills 220, so 480x640 gives
                 // 165x220.
-                double sr = (double)img.Width / (double)img.Height;
+                double sr = (double)img.Width / img.Height;
 
                 if (sr >= 0.8)
-                    sz = new Size(176, (int)((176d / (double)img.Width) * (double)img.Height));
+                    sz = new Size(176, (int)((176d / img.Width) * img.Height));
                 else
-                    sz = new Size((int)((220d / (double)img.Height) * (double)img.Width), 220);
+                    sz = new Size((int)((220d / img.Height) * img.Width), 220);
                 // Centres the image with integer division, giving (0,44) for 176x132 and (5,0) for
                 // 165x220.
                 pos = new Point(((176 - sz.Width) / 2), ((220 - sz.Height) / 2));
